@@ -45,6 +45,18 @@ namespace System.Windows
         }
     }
 
+    public class Style
+    {
+        public Type TargetType { get; set; }
+        public List<Setter> Setters { get; } = new List<Setter>();
+    }
+
+    public class Setter
+    {
+        public string Property { get; set; }
+        public object Value { get; set; }
+    }
+
     public class StartupEventArgs : EventArgs
     {
     }
@@ -75,10 +87,8 @@ namespace System.Windows
         public static void LoadComponent(object component, Uri resourceLocator)
         {
             string name = resourceLocator.OriginalString.Split('/').Last();
-            using (Stream xaml = component.GetType().Assembly.GetManifestResourceStream(name))
-            {
-                new Xaml(component, null).Build(XDocument.Load(xaml).Root, component);
-            }
+            Stream xaml = component.GetType().Assembly.GetManifestResourceStream(name);
+            new Xaml(component, null).Build(XDocument.Load(xaml).Root, component);
         }
 
         // The plug-in's part: start the application, write its page, end it.

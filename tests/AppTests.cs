@@ -38,6 +38,17 @@ namespace Tests
         }
 
         [Fact]
+        public void ContextMenuShowsItsEntriesAfterTheTree()
+        {
+            Assert.EndsWith(@"
+Context menu:
+  [Images/open.png] Open
+  ----
+  Rename
+", Run(new App()));
+        }
+
+        [Fact]
         public void SelectorPicksTheTemplateOfEachKindOfFile()
         {
             MyTemplateSelector selector = new MyTemplateSelector
