@@ -49,6 +49,20 @@ Context menu:
         }
 
         [Fact]
+        public void UnhandledErrorIsReportedToThePageWindow()
+        {
+            new App();
+            TextWriter console = Console.Error;
+            StringWriter script = new StringWriter();
+            Console.SetError(script);
+            Deployment.Current.Dispatcher.BeginInvoke(() => throw new InvalidOperationException("no \"Models.cs\""));
+            Console.SetError(console);
+
+            Assert.StartsWith("throw new Error(\"Unhandled Error in Silverlight Application ", script.ToString());
+            Assert.Contains("no 'Models.cs'", script.ToString());
+        }
+
+        [Fact]
         public void SelectorPicksTheTemplateOfEachKindOfFile()
         {
             MyTemplateSelector selector = new MyTemplateSelector
