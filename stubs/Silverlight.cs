@@ -37,11 +37,11 @@ namespace System.Windows
     public class DataTemplate
     {
         internal XElement Content;
-        internal Xaml Reader;
+        internal object Root;
 
         internal FrameworkElement LoadContent(object item)
         {
-            return (FrameworkElement)new Xaml(this.Reader.Root, item).Build(this.Content, null);
+            return (FrameworkElement)new Xaml(this.Root, item).Build(this.Content, null);
         }
     }
 
@@ -155,7 +155,7 @@ namespace System.Windows
             if (o is DataTemplate template)
             {
                 template.Content = element.Elements().Single();
-                template.Reader = this;
+                template.Root = this.Root;
                 return o;
             }
             foreach (XElement child in element.Elements())
